@@ -1,7 +1,6 @@
 #:project ../src/SilverlightApplication9.csproj
 // Does the plug-in's part: creates App, starts it, drags the users whose ids are given from the left
 // grid onto the right one, and prints what the page then shows.
-using System.Windows;
 using SilverlightApplication9;
 using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.DragDrop;
