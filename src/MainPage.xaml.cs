@@ -30,7 +30,7 @@ namespace SilverlightApplication9
         public void OnDragQuery(object sender, DragDropQueryEventArgs args)
         {
             // A drag is refused when the drop target is the grid it started from.
-            args.QueryResult = args.Options.Destination == args.Options.Source ? false : true;
+            args.QueryResult = args.Options.Destination != args.Options.Source;
 
             // This query can fire more than once in one drag. The payload and cue are built only
             // on the first call, so the payload is the selection at drag start.
@@ -40,13 +40,11 @@ namespace SilverlightApplication9
                 // moved.
                 args.Options.Payload = this.GrdDragEntidades.SelectedItems.OfType<Object>().ToList();
 
-                DragDropOptions options = args.Options;
-
                 TreeListViewDragCue cue = new TreeListViewDragCue();
                 cue.DisplayMemberPath = "UserName";
                 cue.ItemsSource = args.Options.Payload as IEnumerable<Object>;
 
-                options.DragCue = cue;
+                args.Options.DragCue = cue;
 
                 args.Options.ArrowCue = RadDragAndDropManager.GenerateArrowCue();
             }
