@@ -115,8 +115,8 @@ namespace SilverlightApplication9
             data = new ObservableCollection<User>(Enumerable.Range(0, count).Select(x => new User()
             {
                 Id = x,
-                Active = x % 2 == 0 ? true : false,
-                Approved = x % 3 == 0 ? true : false,
+                Active = x % 2 == 0,
+                Approved = x % 3 == 0,
                 LastLoginDate = DateTime.Now.AddDays(-x),
                 UserName = "User " + x,               
                 
